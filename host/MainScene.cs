@@ -1,0 +1,5 @@
+/// <summary>Scene_Main: filled by its own issue.</summary>
+public static class MainScene
+{
+	public static void Create() { }
+}

@@ -1,0 +1,5 @@
+/// <summary>Scene_Result: filled by its own issue.</summary>
+public static class ResultScene
+{
+	public static void Create() { }
+}
