@@ -215,24 +215,10 @@ public class Scene_Title : MonoBehaviour
 
     void SetLifeGauge()
     {
-        // On first entry the offline time is taken off the stored countdown, so time spent closed
-        // still refills lives. The saved time is parsed with the current culture, as it was
-        // written.
+        // On first entry SetLifeValue takes the offline time off the stored countdown, once, so
+        // time spent closed still refills lives.
         if (firstTitleFlag)
         {
-            var tsObj = System.DateTime.Now - System.DateTime.Parse(gameDataManagerObj.GetLifeTime());
-            double sa = tsObj.TotalSeconds;
-            int saNum = (int)sa;
-
-            int nokoriTime = gameDataManagerObj.GetCountTime();
-            // Example: 300 seconds left and 500 seconds away gives -200, clamped to 0.
-            int nokoriTimeValue = nokoriTime - saNum;
-            if (nokoriTimeValue < 0)
-            {
-                nokoriTimeValue = 0;
-            }
-            gameDataManagerObj.SetCountTime(nokoriTimeValue);
-
             //ここであらためてライフ回復判定をする⇓
             gameDataManagerObj.SetLifeValue();
             firstTitleFlag = false;
