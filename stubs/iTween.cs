@@ -47,8 +47,8 @@ public class iTween : MonoBehaviour
 		}
 		else
 		{
-			float value = Number("from") + (Number("to") - Number("from")) * t;
-			object sent = args["from"] is int && args["to"] is int ? (object)(int)value : value;
+			float value = t >= 1f ? Number("to") : Number("from") + (Number("to") - Number("from")) * t;
+			object sent = args["from"] is int && args["to"] is int ? (object)(int)System.Math.Round(value) : value;
 			gameObject.SendMessage((string)args["onUpdate"], sent);
 		}
 		if (t >= 1f) Destroy(this);
