@@ -85,17 +85,18 @@ public class TitleTests : GameTest
 		Do("wait 2.5");
 		Assert.Equal(4, PlayerPrefs.GetInt("NowLifeValue"));
 		Assert.Equal(4, Lives());
-		Assert.Equal("11:59", TextOf("CountTimeText"));
+		Assert.Matches("^11:5[89]$", TextOf("CountTimeText"));
 	}
 
 	[Fact]
 	public void TimeAwayIsTakenOffTheCountdownOnce()
 	{
+		// Seconds are saved whole, so the time away reads 20 or, across a second's edge, 21.
 		Saved(4, 700, 20);
-		Assert.Equal("11:19", TextOf("CountTimeText"));
+		Assert.Matches("^11:1[89]$", TextOf("CountTimeText"));
 		Saved(3, 300, 500);
 		Assert.Equal(4, Lives());
-		Assert.Equal("08:39", TextOf("CountTimeText"));
+		Assert.Matches("^08:3[89]$", TextOf("CountTimeText"));
 	}
 
 	[Fact]
