@@ -50,12 +50,16 @@ public class MainTests : GameTest
 		float jump = Jump;
 		Until(() => Find("GameOverBoard") != null);
 		Assert.NotNull(Find("Explosion(Clone)"));
+		Transform camera = Find("MainCamera").transform;
+		Host.Frames(2);
+		Assert.NotEqual(4.2f, camera.position.y);
 		Assert.Contains("sound: se_drop", Output);
 		float best = PlayerPrefs.GetFloat("HighScoreHeight");
 		Assert.Equal((int)jump, best);
 		Assert.Equal(PlayerPrefs.GetFloat("AllScoreValue"), PlayerPrefs.GetInt("NowLevelEXP"), 0);
 		Do("wait 0.6");
 		Assert.Null(Find("Explosion(Clone)"));
+		Assert.Equal(4.2f, camera.position.y);
 		Do("wait 0.5");
 		Assert.Equal("Scene_Title", Engine.sceneName);
 		Assert.Equal(best + "mm", TextOf("HighScoreText"));
