@@ -102,8 +102,6 @@ public class UILabel : Behaviour
 /// <summary>On a scroll view's grid: moves the scroll view (the grid's parent) so a child stands at the panel's centre (the scroll view's parent).</summary>
 public class UICenterOnChild : MonoBehaviour
 {
-	public GameObject centeredObject;
-
 	public void Recenter()
 	{
 		Transform nearest = null;
@@ -122,6 +120,5 @@ public class UICenterOnChild : MonoBehaviour
 		Vector3 p = scroll.position;
 		p.x -= target.position.x - scroll.parent.position.x;
 		scroll.position = p;
-		centeredObject = target.gameObject;
 	}
 }

@@ -182,8 +182,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentTransform is null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		public Vector3 lossyScale
 		{
