@@ -99,7 +99,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		internal virtual Vector3 center { get { return transform.position; } }
+		internal Vector3 center { get { return transform.position; } }
 		internal virtual Vector3 extents { get { return Vector3.zero; } }
 
 		internal Rigidbody attachedRigidbody
@@ -125,7 +125,6 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size = Vector3.one;
-		internal override Vector3 center { get { return transform.position; } }
 		internal override Vector3 extents
 		{
 			get { Vector3 s = Vector3.Scale(transform.lossyScale, size) * 0.5f; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)); }
