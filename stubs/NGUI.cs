@@ -35,7 +35,7 @@ public class UIEventTrigger : MonoBehaviour
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
+	public enum Style { Once, PingPong }
 
 	public Style style = Style.Once;
 	public float duration = 1f;
@@ -53,8 +53,7 @@ public abstract class UITweener : MonoBehaviour
 	void Update()
 	{
 		factor += direction * Time.deltaTime * (duration > 0f ? 1f / duration : 1000f);
-		if (style == Style.Loop && factor > 1f) factor -= 1f;
-		else if (style == Style.PingPong && (factor > 1f || factor < 0f))
+		if (style == Style.PingPong && (factor > 1f || factor < 0f))
 		{
 			factor = factor > 1f ? 2f - factor : -factor;
 			direction = -direction;

@@ -34,6 +34,7 @@ public class MainTests : GameTest
 	private static void Until(System.Func<bool> done)
 	{
 		for (int i = 0; i < 3000 && !done(); i++) Host.Frames(1);
+		Assert.True(done());
 	}
 
 	private float Jump { get { return Character.GetComponent<TweenPosition>().to.y; } }
@@ -56,7 +57,8 @@ public class MainTests : GameTest
 		Assert.Contains("sound: se_drop", Output);
 		float best = PlayerPrefs.GetFloat("HighScoreHeight");
 		Assert.Equal((int)jump, best);
-		Assert.Equal(PlayerPrefs.GetFloat("AllScoreValue"), PlayerPrefs.GetInt("NowLevelEXP"), 0);
+		Assert.Equal(jump, PlayerPrefs.GetFloat("AllScoreValue"), 2);
+		Assert.Equal(best, PlayerPrefs.GetInt("NowLevelEXP"));
 		Do("wait 0.6");
 		Assert.Null(Find("Explosion(Clone)"));
 		Assert.Equal(4.2f, camera.position.y);
@@ -136,6 +138,7 @@ public class MainTests : GameTest
 		while (Jump < 55f) TapFalling(2.5f);
 		Assert.Contains("sound: se_unlock_avatar", Output);
 		Assert.Equal(1, PlayerPrefs.GetInt("AvatarData_1"));
+		Assert.NotNull(Find("UnlockNotice"));
 		Until(() => Y > 51f);
 		float y = Y;
 		Host.Frames(1);

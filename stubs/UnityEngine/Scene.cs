@@ -67,7 +67,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public bool isVisible { get; internal set; }
 		internal virtual Vector3 halfSize { get { return Vector3.Scale(transform.lossyScale, new Vector3(0.5f, 0.5f, 0.5f)); } }
 	}
