@@ -58,7 +58,7 @@ public class MainTests : GameTest
 		float best = PlayerPrefs.GetFloat("HighScoreHeight");
 		Assert.Equal((int)jump, best);
 		Assert.Equal(jump, PlayerPrefs.GetFloat("AllScoreValue"), 2);
-		Assert.Equal(best, PlayerPrefs.GetInt("NowLevelEXP"));
+		Assert.Equal((int)jump, PlayerPrefs.GetInt("NowLevelEXP"));
 		Do("wait 0.6");
 		Assert.Null(Find("Explosion(Clone)"));
 		Assert.Equal(4.2f, camera.position.y);
