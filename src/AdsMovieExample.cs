@@ -60,7 +60,9 @@ public class AdsMovieExample : MonoBehaviour {
 		}
 
 		// Runs for every result, so the flag ends true only after a finished rewarded view.
-		titleObj.SetMovieButtonFlag (movieFlag);
+		if (titleObj != null) {
+			titleObj.SetMovieButtonFlag (movieFlag);
+		}
 
 	}
 

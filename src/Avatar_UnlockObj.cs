@@ -102,6 +102,8 @@ public class Avatar_UnlockObj : MonoBehaviour {
 
 
 					}
+
+					buttonPressFlag = false;
 			}
 
 			// Cleared on every release, even when locked, so the next press starts fresh.

@@ -78,6 +78,7 @@ public class DebugButtonManager : MonoBehaviour {
 	// セーブデータ削除
 	public void PushDeleteButton()
 	{
+		CheckGameDataManagerObject ();
 
 		// scene_Titleのnullチェック後、更新ストップ
 		if (titleObj != null) {

@@ -49,12 +49,12 @@ saikou = 初速度 * sinθ * taiku - (gravity * (taikui*tiakui)/2;
 */
 		private void Taiku ()
 		{
-				taikuValue = 2 * (firstSpeed * Mathf.Sin (angleValue)) / gravity;
+				taikuValue = 2 * (firstSpeed * Mathf.Sin (angleValue * Mathf.Deg2Rad)) / gravity;
 		}
 
 		private void Saiko ()
 		{
-				saikoValue = (firstSpeed * Mathf.Sin (angleValue)) * taikuValue - gravity * (taikuValue * taikuValue) / 2;
+				saikoValue = (firstSpeed * Mathf.Sin (angleValue * Mathf.Deg2Rad)) * taikuValue - gravity * (taikuValue * taikuValue) / 2;
 		}
 
 		private void DouageMethod2 ()

@@ -19,7 +19,7 @@ public class JumpTween : MonoBehaviour {
             yield return new WaitForSeconds(tPos.duration*2);
             jumpValue ++;
             tPos.to.y = jumpValue;
-            tPos.duration -= 0.1f;
+            tPos.duration = Mathf.Max(tPos.duration - 0.1f, 0.1f);
         }
     }
 }

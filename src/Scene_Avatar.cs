@@ -125,9 +125,12 @@ public class Scene_Avatar : MonoBehaviour
                     yvalue++;
                 }
             }
-            // Each pass of the outer loop counts one column, and this count decides whether page
-            // dots are shown.
-            setLineCount++;
+            // Each pass of the outer loop that placed an avatar counts one column, and this count
+            // decides whether page dots are shown.
+            if (yvalue > 0)
+            {
+                setLineCount++;
+            }
             yNum++;
         }
 

@@ -108,6 +108,7 @@ public class Scene_Main : MonoBehaviour {
 		soundPlayerObj = FindObjectOfType<SoundPlayer> ();
 		soundPlayerObj.PlayBGM (soundPlayerObj.BGM_Main);
 
+		nowLevelValue = gameDataManagerObj.GetNowLevel ();
 		SettingExpGauge ();
 
 		jumpObj = FindObjectOfType<ThrowObject> ();
@@ -165,12 +166,10 @@ public class Scene_Main : MonoBehaviour {
 			Vector2 expValue = nowExpImage.rectTransform.sizeDelta;
 
 			float maxValue=0f;
-			// Right after an in-run level up the stored experience is not reread, so the gauge
-			// restarts from zero.
+			// Right after an in-run level up the stored experience is not reread: the experience
+			// carried into the run stays, and the run's height is still added to it.
 			if (!levelUpFlag) {
 				nowExp = gameDataManagerObj.GetNowEXP ();
-			}else{
-				nowExp = 0f;
 			}
 			// Width is the percent of the next threshold, e.g. 30 of 120 gives 30 / 1.2 = 25.
 			maxValue = nowExp / (nextExpValue * 0.01f);
@@ -262,10 +261,10 @@ public class Scene_Main : MonoBehaviour {
 						nowLevelText.text = nowLevelValue.ToString();
 						gameDataManagerObj.SetNowLevel(nowLevelValue);
 						// Stored experience is set to the old threshold before SettingExpGauge
-						// reads the new one, so the gauge starts from zero via levelUpFlag or the
-						// stored value.
+						// reads the new one; levelUpFlag keeps the gauge from rereading it.
 						gameDataManagerObj.SetNowEXP ((int)nextExpValue);
 						gameDataManagerObj.SetLevelCSVData(nowLevelValue);
+						levelUpFlag = true;
 						SettingExpGauge();
 						jumpObj.levelJumpValue = gameDataManagerObj.GetLevelJumpValueCSVData (gameDataManagerObj.GetNowLevel ());
 					}

@@ -130,7 +130,7 @@ public class Scene_Result : MonoBehaviour {
 		// Once the count reaches the needed experience it rolls over to the next level's threshold
 		// and pauses half a second.
 		if (now_next_ExpValue <= now_next_CountValue) {
-			addValue = now_next_CountValue;
+			addValue += now_next_CountValue;
 			now_next_CountValue = 0;
 			nowLevelValue++;
 			gameDataManagerObj.SetLevelCSVData (nowLevelValue);

@@ -45,12 +45,16 @@ public class SoundPlayer : MonoBehaviour
             bgm_No = 0;
         }
 
-        // With volume off every music track is stopped instead of playing the requested one.
+        // Any track playing is stopped first; with volume off every music track is stopped
+        // instead of playing the requested one.
         if (gameDataManagerObj.GetVolumeData())
         {
-            if (BGMList[bgm_No].isPlaying)
+            for (int i = 0; i < BGMList.Length; i++)
             {
-                BGMList[bgm_No].Stop();
+                if (BGMList[i].isPlaying)
+                {
+                    BGMList[i].Stop();
+                }
             }
             if (!BGMList[bgm_No].loop)
             {

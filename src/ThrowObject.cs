@@ -78,13 +78,18 @@ public class ThrowObject : MonoBehaviour
 		CheckObj_OriginLength();
 		CheckNowMaxHeightLine();
 
+		// A tap inside the area counts in its own frame, whether or not a physics step
+		// (OnTriggerStay) runs in that frame.
+		if((Input.GetMouseButtonDown(0) || Input.GetMouseButtonUp(0)) && !areaExitFlag && !touchWaitFlag){
+			touchOKFlag = true;
+		}
 		// Before the first jump, any input only enables the tween and hides the start board.
 		if(Input.touchCount > 0)
 		{
 			if(!firstJumpFlag && tPos.enabled){
 				Touch touch = Input.GetTouch(0);
-				// A tap counts only when OnTriggerStay has set touchOKFlag and entering the area
-				// has set jumpOKFlag; a rejected tap while falling locks input for 5 seconds.
+				// A tap counts only when made inside the area (touchOKFlag) and entering the area has
+				// set jumpOKFlag; a rejected tap while falling locks input for 5 seconds.
 				if(touchOKFlag && !touchWaitFlag && minusTimeValue <= 0f && jumpOKFlag){
 					PushButtonMethod ();
 				}else if(!jumpUpFlag){

@@ -85,6 +85,9 @@ public class AvatarTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("AvatarNoName"));
 		// The drag's end, outside the collection area, shrank the card to its tile.
 		Assert.False(Tile(Bear).collectionObj.gameObject.activeSelf);
+		// A later short press on the long-held avatar selects it.
+		Do("press " + Cat, "release " + Cat, "wait 0.5");
+		Assert.Equal(1, PlayerPrefs.GetInt("AvatarNoName"));
 	}
 
 	[Fact]

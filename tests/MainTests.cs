@@ -128,6 +128,13 @@ public class MainTests : GameTest
 		Do("wait 1");
 		Assert.Equal("MAX", TextOf("LevelText"));
 		Assert.Equal(10, PlayerPrefs.GetInt("NowLevelValue"));
+		// From 0 EXP a run of 60-odd passes level 1's 30 but not level 2's 80.
+		PlayerPrefs.SetInt("NowLevelValue", 1);
+		PlayerPrefs.SetInt("NowLevelEXP", 0);
+		StartRun();
+		while (Jump < 55f) TapFalling(2.5f);
+		Until(() => Find("GameOverBoard") != null);
+		Assert.Equal(2, PlayerPrefs.GetInt("NowLevelValue"));
 	}
 
 	[Fact]

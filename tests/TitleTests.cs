@@ -41,6 +41,9 @@ public class TitleTests : GameTest
 		TweenPosition bounce = avatar.GetComponent<TweenPosition>();
 		Do("wait 5");
 		Assert.True(bounce.to.y > 2f);
+		// Each bounce shortens it by 0.1 s; it stays a bounce after ten of them.
+		Do("wait 10");
+		Assert.True(bounce.duration > 0f);
 	}
 
 	[Fact]
