@@ -45,30 +45,19 @@ public class SoundPlayer : MonoBehaviour
             bgm_No = 0;
         }
 
-        // Any track playing is stopped first; with volume off every music track is stopped
-        // instead of playing the requested one.
+        // Every music track is stopped first; with volume off none plays again.
+        //サウンドの停止
+        for (int i = 0; i < BGMList.Length; i++)
+        {
+            BGMList[i].Stop();
+        }
         if (gameDataManagerObj.GetVolumeData())
         {
-            for (int i = 0; i < BGMList.Length; i++)
-            {
-                if (BGMList[i].isPlaying)
-                {
-                    BGMList[i].Stop();
-                }
-            }
             if (!BGMList[bgm_No].loop)
             {
                 BGMList[bgm_No].loop = true;
             }
             BGMList[bgm_No].Play();
-        }
-        else
-        {
-            //サウンドの停止
-            for (int i = 0; i < BGMList.Length; i++)
-            {
-                BGMList[i].Stop();
-            }
         }
     }
 
