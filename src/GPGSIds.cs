@@ -1,7 +1,7 @@
 /// <summary>
 /// Google play game ids
 /// </summary>
-public static class GPGSIde
+public static class GPGSIds
 {
     /// <summary>
     /// Achievement and leaderboard ids sent to Play Games; callers use these constant names.
