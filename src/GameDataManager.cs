@@ -181,7 +181,6 @@ public class GameDataManager : MonoBehaviour {
     //レベル用csv読込
     private void ReadLevelCsv() {
         int intResourceLine = 0;
-        string[] upTextAssets;
         List<string> textResourceList = new List<string>();
 
         TextAsset csvLevelFile = Resources.Load(levelFileName) as TextAsset;
@@ -386,19 +385,18 @@ public class GameDataManager : MonoBehaviour {
     //アバター用csv読込
     private void ReadAvatarCsv() {
         int intResourceLine = 0;
-        string[] upTextAssets;
         List<string> textResourceList = new List<string>();
         List<string> textResourceList_English = new List<string>();
 
-        TextAsset csvLevelFile = Resources.Load<TextAsset>(avatarListName);
+        TextAsset csvAvatarFile = Resources.Load<TextAsset>(avatarListName);
         TextAsset csvAvatarFile_English = Resources.Load<TextAsset>(avatarListEnglishName);
-        StringReader levelReader = new StringReader( csvLevelFile.text );
-        StringReader levelReader_English = new StringReader( csvAvatarFile_English.text );
+        StringReader avatarReader = new StringReader( csvAvatarFile.text );
+        StringReader avatarReader_English = new StringReader( csvAvatarFile_English.text );
 
-        while (levelReader.Peek() > -1) {
+        while (avatarReader.Peek() > -1) {
             //行リストに読み込んだ行を追加
-            textResourceList.Add(levelReader.ReadLine());
-            textResourceList_English.Add(levelReader_English.ReadLine());
+            textResourceList.Add(avatarReader.ReadLine());
+            textResourceList_English.Add(avatarReader_English.ReadLine());
             intResourceLine++;
         }
 
@@ -436,10 +434,10 @@ public class GameDataManager : MonoBehaviour {
     }
     public int GetAvatarSizeCSVData(int avatarValue) {
         int avatarNo = avatarValue + 1;
-        string heightValue = GetAvatarDataList_Value(avatarNo, avatarColumn_avatarSize);
+        string sizeValue = GetAvatarDataList_Value(avatarNo, avatarColumn_avatarSize);
         int value = 0;
-        if (!heightValue.Equals(string.Empty)) {
-            value = int.Parse(heightValue);
+        if (!sizeValue.Equals(string.Empty)) {
+            value = int.Parse(sizeValue);
         }
         return value;
     }
@@ -449,9 +447,9 @@ public class GameDataManager : MonoBehaviour {
     public bool GetAvatarOpenFlag(int avatarValue) {
         int avatarNo = avatarValue + 1;
         bool flag = false;
-        string heightValue = GetAvatarDataList_Value(avatarNo, avatarColumn_OpenFlag);
-        if (!heightValue.Equals(string.Empty)) {
-            if ( int.Parse(heightValue) == 1) {
+        string openFlagValue = GetAvatarDataList_Value(avatarNo, avatarColumn_OpenFlag);
+        if (!openFlagValue.Equals(string.Empty)) {
+            if ( int.Parse(openFlagValue) == 1) {
                 flag = true;
             }
         }
