@@ -27,17 +27,17 @@ public class DebugButtonManager : MonoBehaviour {
 		// Fetched again here in case the manager did not exist yet when Start ran.
 		CheckGameDataManagerObject ();
 
-		int a = gameDataManagerObj.GetNowLevel();
+		int levelValue = gameDataManagerObj.GetNowLevel();
 
-		a++;
+		levelValue++;
 
 		// Levels are list indices, so the highest usable level is length minus one; at the top the
 		// button does nothing.
-		if (a < gameDataManagerObj.GetLevelDataListLength()) {
+		if (levelValue < gameDataManagerObj.GetLevelDataListLength()) {
 			// 現在レベル
-			gameDataManagerObj.SetNowLevel (a);
+			gameDataManagerObj.SetNowLevel (levelValue);
 			// level計算式
-			gameDataManagerObj.SetLevelCSVData (a);
+			gameDataManagerObj.SetLevelCSVData (levelValue);
 
 			if (titleObj != null) {
 				titleObj.SettingExpData();
@@ -50,16 +50,16 @@ public class DebugButtonManager : MonoBehaviour {
 	{
 		CheckGameDataManagerObject ();
 
-		int a = gameDataManagerObj.GetNowLevel();
+		int levelValue = gameDataManagerObj.GetNowLevel();
 
-		a--;
+		levelValue--;
 
 		// Level 1 is the floor; this button never sets level 0.
-		if (a > 0) {
+		if (levelValue > 0) {
 			// 現在レベル
-			gameDataManagerObj.SetNowLevel (a);
+			gameDataManagerObj.SetNowLevel (levelValue);
 			// level計算式
-			gameDataManagerObj.SetLevelCSVData (a);
+			gameDataManagerObj.SetLevelCSVData (levelValue);
 
 			if (titleObj != null) {
 				titleObj.SettingExpData();
