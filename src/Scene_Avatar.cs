@@ -55,16 +55,16 @@ public class Scene_Avatar : MonoBehaviour
     private void CreateAvatarObject()
     {
         //全総得点
-        var getScoreNum = gameDataManagerObj.GetAvatarSetListLength();
+        var getAvatarSetNum = gameDataManagerObj.GetAvatarSetListLength();
         var getViewScoreNum = gameDataManagerObj.GetAllScoreValue();
         var xNum = 0;
         var yNum = 0;
-        while (xNum < getScoreNum)
+        while (xNum < getAvatarSetNum)
         {
             var yvalue = 0;
             // Each column holds one avatar. yvalue rises only when an avatar is placed, so avatars
             // that are not opened are skipped without leaving a gap.
-            for (yvalue = 0; yvalue < 1 && xNum < getScoreNum; xNum++)
+            for (yvalue = 0; yvalue < 1 && xNum < getAvatarSetNum; xNum++)
             {
                 var getAvaterNo = gameDataManagerObj.GetAvatarSetListValue(xNum);
                 //アバターを開放しているか
@@ -72,7 +72,7 @@ public class Scene_Avatar : MonoBehaviour
                 {
                     // yvalue is always 0 here, so the avatars form one row spaced 0.7 apart by
                     // column.
-                    var createAvatarObj = (GameObject)Instantiate(avatarObj,
+                    var createAvatarObj = Instantiate(avatarObj,
                         new Vector3(0.7f * yNum, -0.4f * yvalue, 0), transform.rotation);
                     createAvatarObj.transform.parent = parentScrollObj.transform;
                     var getAvaterObjComponent = createAvatarObj.GetComponent<Avatar_UnlockObj>();
@@ -177,35 +177,35 @@ public class Scene_Avatar : MonoBehaviour
     {
         if (scrollSetFlag)
         {
-            var offReset = 0;
+            var onPageNo = 0;
             var getObjPos = scrollObj.transform.localPosition.x;
             // With onePageValue 124.6, dot 0 lights at x >= -83, dot 1 above -332.2, dot 2 above
             // -456.8, dot 3 above -581.4, and dot 4 below that.
             if (getObjPos >= -83)
             {
-                offReset = 0;
+                onPageNo = 0;
             }
             else if (getObjPos > -83 + (-1 * (onePageValue * 1 + onePageValue)))
             {
-                offReset = 1;
+                onPageNo = 1;
             }
             else if (getObjPos > -83 + (-1 * (onePageValue * 2 + onePageValue)))
             {
-                offReset = 2;
+                onPageNo = 2;
             }
             else if (getObjPos > -83 + (-1 * (onePageValue * 3 + onePageValue)))
             {
-                offReset = 3;
+                onPageNo = 3;
             }
             else
             {
-                offReset = 4;
+                onPageNo = 4;
             }
 
             // Exactly one dot uses the on sprite at a time.
             for (var xNum = 0; xNum < pageImageList.Length; xNum++)
             {
-                if (offReset == xNum)
+                if (onPageNo == xNum)
                 {
                     pageImageList[xNum].sprite = pageOnOffList[1];
                 }
