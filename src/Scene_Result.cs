@@ -148,8 +148,8 @@ public class Scene_Result : MonoBehaviour {
 	/// <summary>
 	/// Receives iTween's interpolated value each frame of the count-up.
 	/// </summary>
-	private void UpdateCountAllScore(int addValue){
-		allScoreValueText.text = addValue+"mm";
+	private void UpdateCountAllScore(int countValue){
+		allScoreValueText.text = countValue+"mm";
 	}
 
 
