@@ -225,8 +225,6 @@ public class Scene_Main : MonoBehaviour {
 		gameDataManagerObj.SetHighScoreHeight (highScoreTextValue);
 		gameDataManagerObj.SetNowMaxHeight (nowMaxHeight);
 
-		float maxValue = (nowExp + nowMaxHeight)  / (nextExpValue * 0.01f);
-
 		yield return new WaitForSeconds (1f);
 		SceneManager.LoadScene ("Scene_Title");
 	}
