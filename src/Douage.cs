@@ -31,12 +31,10 @@ public class Douage : MonoBehaviour
 
 		private void DouageMethod ()
 		{
-				float a = jumpValue * (firstSpeed * firstSpeed) + (firstSpeed * -1) + 2;
-				Vector3 v = transform.localPosition;
-				float b = v.y;
-				b = a * -1;
-				v.y = b;
-				transform.localPosition = v;
+				float heightValue = jumpValue * (firstSpeed * firstSpeed) + (firstSpeed * -1) + 2;
+				Vector3 pos = transform.localPosition;
+				pos.y = heightValue * -1;
+				transform.localPosition = pos;
 				firstSpeed += 0.05f;
 		}
 
