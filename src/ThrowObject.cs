@@ -87,7 +87,6 @@ public class ThrowObject : MonoBehaviour
 		if(Input.touchCount > 0)
 		{
 			if(!firstJumpFlag && tPos.enabled){
-				Touch touch = Input.GetTouch(0);
 				// A tap counts only when made inside the area (touchOKFlag) and entering the area has
 				// set jumpOKFlag; a rejected tap while falling locks input for 5 seconds.
 				if(touchOKFlag && !touchWaitFlag && minusTimeValue <= 0f && jumpOKFlag){
@@ -147,7 +146,6 @@ public class ThrowObject : MonoBehaviour
 
 	public void ThrowObjectMethod(){
 		float xPow = 0f ;
-		float yPow = 500f ;
 
 		if(!firstJumpFlag){
 			addPowerValue *= plusAlphaValue ;
@@ -157,8 +155,7 @@ public class ThrowObject : MonoBehaviour
 		if(addPowerValue<1000){
 			addPowerValue = 1000;
 		}
-		float zPow = addPowerValue;
-		myRigidbody.AddForce(xPow,zPow,0);          // 上の方向に攻撃
+		myRigidbody.AddForce(xPow,addPowerValue,0);          // 上の方向に攻撃
 		myRigidbody.mass = 1f;
 		gravityChangeFlag = true;
 

@@ -28,14 +28,11 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Touch { }
-
 	/// <summary>A tap presses the mouse button for one frame and releases it on the next; there are no touches.</summary>
 	public static class Input
 	{
 		internal static int downFrame = -1, upFrame = -1;
 		public static int touchCount { get { return 0; } }
-		public static Touch GetTouch(int index) { return default(Touch); }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.frame == downFrame; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && Engine.frame == upFrame; }
 
