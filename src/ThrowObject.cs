@@ -253,8 +253,7 @@ public class ThrowObject : MonoBehaviour
 			// reset.
 			if(gameObject.transform.position.y > 50f){
 				float zisinSpan = gameObject.transform.position.y *0.01f ;
-				Vector3 objScale = gameObject.transform.localScale ;
-				objScale = new Vector3(zisinSpan,zisinSpan) ;
+				Vector3 objScale = new Vector3(zisinSpan,zisinSpan) ;
 				gameObject.transform.localScale = objScale ;
 			}
 		}
